@@ -165,6 +165,10 @@ namespace MultiDiePlugin.QuameRa.D100 {
 		private void UpdateDieLayout()
         {
 			this.dieContainer.Children.Clear();
+			// Dies keep the Canvas position the constructor gave them.
+			for (int i = 1; i <= this.DieCount; i++) {
+				this.dieContainer.Children.Add(this.GetDieById(i));
+			}
         }
 
 		#endregion

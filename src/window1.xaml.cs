@@ -18,11 +18,11 @@ namespace MultiDiePlugin.QuameRa.D100 {
 			this.bscMultiDie.AddLegend("Krone", System.Windows.Media.Colors.Honeydew);
 			this.bscMultiDie.AddLegend("Pontic", System.Windows.Media.Colors.HotPink);
 
-			this.bscMultiDie[0].ColorKey = "Krone";
-			this.bscMultiDie[0].Description = "Patinet 1";
+			this.bscMultiDie[1].ColorKey = "Krone";
+			this.bscMultiDie[1].Description = "Patinet 1";
 
-			this.bscMultiDie[2].ColorKey = "Krone";
-			this.bscMultiDie[1].ColorKey = "Pontic";
+			this.bscMultiDie[3].ColorKey = "Krone";
+			this.bscMultiDie[2].ColorKey = "Pontic";
 		}
 
 		#endregion
