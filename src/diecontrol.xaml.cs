@@ -172,7 +172,7 @@ namespace MultiDiePlugin.QuameRa.D100 {
 			this.ToolTip = null;
 		}
 
-		private bool _userLabelForDescription;
+		private bool _useLabelForDescription;
 
 		private void tbDieDescription_TextChanged(object sender, TextChangedEventArgs e) {
 			// Fires on every text change, including each keystroke.
@@ -180,10 +180,10 @@ namespace MultiDiePlugin.QuameRa.D100 {
 		}
 
 		public bool UseLabelForDescription {
-			get => _userLabelForDescription;
+			get => _useLabelForDescription;
 			set
             {
-				this._userLabelForDescription = value;
+				this._useLabelForDescription = value;
 				this.textBlockDescriptionContainer.Visibility = value ? Visibility.Collapsed : Visibility.Visible;
 				this.borderedLabel.Visibility = value ? Visibility.Visible : Visibility.Collapsed;
 			}

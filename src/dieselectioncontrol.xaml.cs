@@ -291,10 +291,10 @@ namespace MultiDiePlugin.QuameRa.D100 {
 		#endregion
 
 		private void UserControl_SizeChanged(object sender, SizeChangedEventArgs e) {
-			this.AjustMultiDieSize(e.NewSize);
+			this.AdjustMultiDieSize(e.NewSize);
 		}
 
-		private void AjustMultiDieSize(System.Windows.Size newSize) {
+		private void AdjustMultiDieSize(System.Windows.Size newSize) {
 			// Fits the smaller side, e.g. 266 gives 0.5. LayoutTransform lets the parent lay out
 			// the scaled size.
 			double scale = Math.Min(newSize.Height, newSize.Width) / WIDTH;
