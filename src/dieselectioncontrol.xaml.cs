@@ -31,22 +31,22 @@ namespace MultiDiePlugin.QuameRa.D100 {
 
 			//set default properties
 			for (int i = 1; i <= DieCount; i++) {
-				DieControl yourControl = this.GetDieById(i);
-				yourControl.DieLabelColor = new SolidColorBrush(Colors.Black);
+				DieControl dieControl = this.GetDieById(i);
+				dieControl.DieLabelColor = new SolidColorBrush(Colors.Black);
 				// Die 9 keeps its XAML position of 200,200, which centres a 100 wide die on the
 				// 500 canvas. The other eight form the ring.
 				if (i != 9) {
-					Canvas.SetTop(yourControl, this.GetYCoord(i));
-					Canvas.SetLeft(yourControl, this.GetXCoord(i));
+					Canvas.SetTop(dieControl, this.GetYCoord(i));
+					Canvas.SetLeft(dieControl, this.GetXCoord(i));
 				}
 
 				// Ids are offset by 100, e.g. die 3 gets 103. The indexer and GetInvalidDieIds use
 				// the same offset.
-				yourControl.DieId = i + 100;
-				yourControl.PreviewMouseLeftButtonDown += Die_PreviewMouseLeftButtonDown;
+				dieControl.DieId = i + 100;
+				dieControl.PreviewMouseLeftButtonDown += Die_PreviewMouseLeftButtonDown;
 
-				yourControl.DieColorKeyChanged += DieColorKeyChanged;
-				yourControl.DieDescriptionChanged += mDieDescriptionChanged;
+				dieControl.DieColorKeyChanged += DieColorKeyChanged;
+				dieControl.DieDescriptionChanged += mDieDescriptionChanged;
 			}
 
 			// DieColorKeyChanged reads Legend, so no ColorKey may be set before this line.
@@ -206,8 +206,8 @@ namespace MultiDiePlugin.QuameRa.D100 {
 			// Cleared first, so the key releases raised by ResetControl find nothing to decrement.
 			this._usedColorKeys.Clear();
 			for (int i = 1; i <= this.DieCount; i++) {
-				DieControl yourControl = this.GetDieById(i);
-				yourControl.ResetControl();
+				DieControl dieControl = this.GetDieById(i);
+				dieControl.ResetControl();
 			}
 		}
 
