@@ -46,7 +46,7 @@ namespace MultiDiePlugin.QuameRa.D100 {
 				dieControl.PreviewMouseLeftButtonDown += Die_PreviewMouseLeftButtonDown;
 
 				dieControl.DieColorKeyChanged += DieColorKeyChanged;
-				dieControl.DieDescriptionChanged += mDieDescriptionChanged;
+				dieControl.DieDescriptionChanged += Die_DescriptionChanged;
 			}
 
 			// DieColorKeyChanged reads Legend, so no ColorKey may be set before this line.
@@ -261,7 +261,7 @@ namespace MultiDiePlugin.QuameRa.D100 {
 			}
 		}
 
-		private void mDieDescriptionChanged(string newText, IDieUnit dieCntrl) {
+		private void Die_DescriptionChanged(string newText, IDieUnit dieCntrl) {
 			if (this.DieDescriptionChanged != null) {
 				this.DieDescriptionChanged(newText, dieCntrl);
 			}
