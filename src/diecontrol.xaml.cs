@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 
 using MultiDiePlugin.Common;
-using Path = System.IO.Path;
 
 namespace MultiDiePlugin.QuameRa.D100 {
 	/// <summary>
